@@ -1,6 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using GalaSoft.MvvmLight.Messaging;
 using MultiTimerZ.Model;
 using System.Windows;

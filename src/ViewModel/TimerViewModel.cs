@@ -1,7 +1,7 @@
 using GalaSoft.MvvmLight;
 using MultiTimerZ.Utils;
 using System.Windows;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using System;
 using MultiTimerZ.Model;
 using System.Windows.Media;

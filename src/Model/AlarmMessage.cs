@@ -1,0 +1,15 @@
+namespace MultiTimerZ.Model
+{
+    /// <summary>
+    /// Sent by a timer that has run out.
+    /// </summary>
+    public class AlarmMessage
+    {
+        public AlarmMessage(MultiTimer messageTimer)
+        {
+            MessageTimer = messageTimer;
+        }
+
+        public MultiTimer MessageTimer { get; private set; }
+    }
+}

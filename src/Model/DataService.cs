@@ -1,0 +1,6 @@
+namespace MultiTimerZ.Model
+{
+    public class DataService : IDataService
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using System.Windows;
+
+namespace MultiTimerZ.View
+{
+    public partial class TimerView : Window
+    {
+        public TimerView()
+        {
+            InitializeComponent();
+        }
+    }
+}
