@@ -603,9 +603,9 @@ namespace MultiTimerZ.ViewModel
 			}
 			else
 			{
-				// Without CloseToTray, closing the window ends the program without the
-				// window-settings save that the Exit menu path does.
-				ApplicationShutdown.Shutdown();
+				// Without CloseToTray, closing the window ends the program the way the Exit menu
+				// does, window settings included.
+				ExitApplication();
 			}
 		}
 
