@@ -54,7 +54,7 @@ namespace MultiTimerZ.ViewModel
 
             //Registration
 
-            Messenger.Default.Register<AlarmMessage>(this, DoSomething);
+            Messenger.Default.Register<AlarmMessage>(this, ShowAlarm);
         }
 
         #region Command Functions
@@ -79,7 +79,7 @@ namespace MultiTimerZ.ViewModel
         }
         #endregion
         #region Other Functions
-        private void DoSomething(AlarmMessage message)
+        private void ShowAlarm(AlarmMessage message)
         {
             // Alarm messages may arrive off the UI thread, so the bound list and the window are
             // only touched on the dispatcher.

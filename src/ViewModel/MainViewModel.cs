@@ -271,8 +271,8 @@ namespace MultiTimerZ.ViewModel
 		{
 			// A new settings window is made for every call and shown modally.
 			SettingsViewManager.Settings = new MultiTimerZ.View.SettingsView();
-			SettingsViewModel avm = new SettingsViewModel();
-			SettingsViewManager.Settings.DataContext = avm;
+			SettingsViewModel svm = new SettingsViewModel();
+			SettingsViewManager.Settings.DataContext = svm;
 			SettingsViewManager.Settings.ShowDialog();
 		}
 
