@@ -560,9 +560,7 @@ namespace MultiTimerZ.ViewModel
 			}
 			catch (Exception e)
 			{
-				const string message = "Error loading Timers.dat: ";
-				string logMessage = message + e;
-				_logger.Error(logMessage);
+				_logger.Error("Error loading Timers.dat: " + e);
 				MessageBox.Show(e.ToString());
 			}
 		}
